@@ -171,6 +171,7 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 					this.gameObject.GetComponent<UnityEngine.UI.Image>().sprite = tile_question;
 					_isMarked = true;
 				}
+				hud.UpdateMinimap();
 			}
 			else if (_entity is NPC)
 			{
@@ -244,7 +245,7 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		else if (_loot != null && _isUncovered)
 		{
 			hud.ShowTileLoot(this);
-			if (_loot._type == LootManager.lootTypes.Weapon)
+			if (_loot._type == LootManager.lootTypes.Gun)
 			{
 				StartCoroutine(PickupAmmo(0.2f));
 			}
@@ -292,7 +293,7 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 	private IEnumerator PickupAmmo(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		if (_isMouseOver && _loot != null && (_loot._type == LootManager.lootTypes.Weapon || _loot._type == LootManager.lootTypes.Ammo) )
+		if (_isMouseOver && _loot != null && (_loot._type == LootManager.lootTypes.Gun || _loot._type == LootManager.lootTypes.Ammo) )
 		{
 			if (_loot._ammo > 0)
 			{
@@ -300,14 +301,14 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 				_loot._ammo--;
 
 				if (_grid.player.LHand._loot != null)
-					if (_grid.player.LHand._loot._type == LootManager.lootTypes.Weapon)
+					if (_grid.player.LHand._loot._type == LootManager.lootTypes.Gun)
 					{
 						_grid.player.LHand._loot.Reload(_grid.player);
 						hud.UpdateHandAmmo(_grid.player.LHand);
 					}
 
 				if (_grid.player.RHand._loot != null)
-					if (_grid.player.RHand._loot._type == LootManager.lootTypes.Weapon)
+					if (_grid.player.RHand._loot._type == LootManager.lootTypes.Gun)
 					{ 
 						_grid.player.RHand._loot.Reload(_grid.player);
 						hud.UpdateHandAmmo(_grid.player.RHand);

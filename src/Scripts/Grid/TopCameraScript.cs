@@ -50,7 +50,7 @@ public class TopCamera : MonoBehaviour
 			tile._loot.gameObject.layer = LootManager.TOPRIGHT_LOOT_LAYER;
 		}
 
-		if (tile._loot._type == LootManager.lootTypes.Weapon)
+		if (tile._loot._type == LootManager.lootTypes.Gun)
 		{
 			_camera.transform.rotation = Quaternion.Euler(60, 0, 0);
 			_camera.transform.position = new Vector3(tile._camera.transform.position.x, (0.65f), tile._camera.transform.position.z-0.25f); 
