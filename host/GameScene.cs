@@ -58,6 +58,9 @@ public static class GameScene
 		grid.hud = hud;
 		grid._minimap = minimap;
 		grid._tilePrefab = tilePrefab;
+		grid._width = 9;
+		grid._height = 9;
+		grid._zombies = 10;
 		minimap._grid = grid;
 	}
 

@@ -156,11 +156,11 @@ namespace UnityEngine
 		internal static List<Routine> routines = new List<Routine>();
 		static HashSet<MonoBehaviour> _started = new HashSet<MonoBehaviour>();
 		static Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
-		public static float time;
+		static float _time;
 
 		public static void RunFrame(float deltaTime)
 		{
-			time += deltaTime;
+			_time += deltaTime;
 			List<MonoBehaviour> toStart;
 			while ((toStart = Behaviours().FindAll(b => !_started.Contains(b))).Count > 0)
 			{
@@ -176,7 +176,7 @@ namespace UnityEngine
 			}
 			foreach (Routine routine in routines.ToArray())
 			{
-				if (routines.Contains(routine) && time >= routine.resumeAt)
+				if (routines.Contains(routine) && _time >= routine.resumeAt)
 				{
 					routines.Remove(routine);
 					Resume(routine);
@@ -197,7 +197,7 @@ namespace UnityEngine
 		{
 			if (routine.routine.MoveNext())
 			{
-				routine.resumeAt = time + ((WaitForSeconds)routine.routine.Current).seconds;
+				routine.resumeAt = _time + ((WaitForSeconds)routine.routine.Current).seconds;
 				routines.Add(routine);
 			}
 		}
