@@ -155,22 +155,24 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Routine> routines = new List<Routine>();
 		static HashSet<MonoBehaviour> _started = new HashSet<MonoBehaviour>();
-		static Dictionary<string, MethodInfo> _messages = new Dictionary<string, MethodInfo>();
+		static Dictionary<(System.Type, string), MethodInfo> _messages = new Dictionary<(System.Type, string), MethodInfo>();
 		static float _time;
 
 		public static void RunFrame(float deltaTime)
 		{
 			_time += deltaTime;
+			List<MonoBehaviour> behaviours = Behaviours();
 			List<MonoBehaviour> toStart;
-			while ((toStart = Behaviours().FindAll(b => !_started.Contains(b))).Count > 0)
+			while ((toStart = behaviours.FindAll(b => !_started.Contains(b))).Count > 0)
 			{
 				foreach (MonoBehaviour behaviour in toStart)
 				{
 					_started.Add(behaviour);
 					Send(behaviour, "Start");
 				}
+				behaviours = Behaviours();
 			}
-			foreach (MonoBehaviour behaviour in Behaviours())
+			foreach (MonoBehaviour behaviour in behaviours)
 			{
 				Send(behaviour, "Update");
 			}
@@ -223,7 +225,7 @@ namespace UnityEngine
 
 		static void Send(MonoBehaviour behaviour, string message)
 		{
-			string key = behaviour.GetType().FullName + "." + message;
+			(System.Type, string) key = (behaviour.GetType(), message);
 			MethodInfo method;
 			if (!_messages.TryGetValue(key, out method))
 			{
