@@ -158,6 +158,27 @@ public class GridTests
 		Assert.Equal("<color=#ff0000>2</color> dmg", hud.topMidLine1[0].text);
 	}
 
+	// an entity that is no NPC: it cannot attack, and opens as a mine
+	class Mine : Entity
+	{
+		public override void Init(Tile tile)
+		{
+		}
+	}
+
+	[Fact]
+	public void SteppingOnAnEntityThatIsNoNPCOpensItAsAMine()
+	{
+		Tile tile = Tiles.First(t => !t._isOccupied && t._adjacentMines > 0);
+		tile._isOccupied = true;
+		tile._entity = tile.gameObject.AddComponent<Mine>();
+
+		Pointer.Click(tile, Pointer.Left);
+
+		Assert.Equal("*", Shown(tile));
+		Assert.Equal(10, player._hp);
+	}
+
 	[Fact]
 	public void TheZombiesLastBlowStartsANewGame()
 	{

@@ -203,7 +203,7 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (!_grid._selectedTile._isUncovered)
 			{
-				if (_grid._selectedTile._entity != null && !((NPC)_grid._selectedTile._entity)._isFriendly)
+				if (_grid._selectedTile._entity is NPC && !((NPC)_grid._selectedTile._entity)._isFriendly)
 				{
 					((NPC)_grid._selectedTile._entity).Attack(_grid._selectedTile._entity.player);
 				}
