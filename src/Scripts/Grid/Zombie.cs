@@ -6,8 +6,8 @@ public class Zombie : NPC
 	{
 		player = GameObject.Find("Player").GetComponent<Player>();
 		hud = GameObject.Find("UI").GetComponent<HUD>();
-		_sprite = hud._sprites[1];
-		_spriteDead = hud._sprites[2];
+		_sprite = hud._sprites[(int)HUD.spriteIndex.Zombie];
+		_spriteDead = hud._sprites[(int)HUD.spriteIndex.ZombieDead];
 		_isFriendly = false;
 		_name = "zombie";
 		_maxHp = 8;
