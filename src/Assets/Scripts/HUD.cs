@@ -213,7 +213,7 @@ public class HUD : MonoBehaviour
 		{
 			ToggleBtmLeftBarTextR(true);
 			btmLeftBar.GetComponent<Image>().sprite = hpbar_ammo;
-			btmLeftBar.sizeDelta = new Vector2((float)hand._loot._ammo/(float)hand._loot._maxAmmo * 70, 6);
+			btmLeftBar.sizeDelta = new Vector2((float)hand._loot._ammo/hand._loot._maxAmmo * 70, 6);
 			string s = "" + hand._loot._ammo;
 			s = s.Replace("0", "o");
 			btmLeftBarNum.text = s;
@@ -234,7 +234,7 @@ public class HUD : MonoBehaviour
 		{
 			ToggleBtmRightBarTextL(true);
 			btmRightBar.GetComponent<Image>().sprite = hpbar_ammo;
-			btmRightBar.sizeDelta = new Vector2((float)hand._loot._ammo/(float)hand._loot._maxAmmo * 70, 6);
+			btmRightBar.sizeDelta = new Vector2((float)hand._loot._ammo/hand._loot._maxAmmo * 70, 6);
 			string s = "" + hand._loot._ammo;
 			s = s.Replace("0", "o");
 			btmRightBarNum.text = s;
@@ -312,7 +312,7 @@ public class HUD : MonoBehaviour
 	
 	private void UpdatePlayerHP(Player player)
 	{
-		playerHP.sizeDelta = new Vector2((float)player._hp/(float)player._maxHp * 70, 6);
+		playerHP.sizeDelta = new Vector2((float)player._hp/player._maxHp * 70, 6);
 		string s = "" + player._hp;
 		s = s.Replace("0", "o");
 		playerHPNum.text = s;
@@ -474,7 +474,7 @@ public class HUD : MonoBehaviour
 
 				topMidBar.GetComponent<Image>().sprite = hpbar_ammo;
 				
-				topMidBar.sizeDelta = new Vector2((float)tile._loot._ammo/(float)tile._loot._maxAmmo * 70, 6);
+				topMidBar.sizeDelta = new Vector2((float)tile._loot._ammo/tile._loot._maxAmmo * 70, 6);
 				string s = "" + tile._loot._ammo;
 				s = s.Replace("0", "o");
 				topMidBarNum.text = s;
@@ -545,7 +545,7 @@ public class HUD : MonoBehaviour
 				
 				topMidBar.GetComponent<Image>().sprite = hpbar_water;
 
-				topMidBar.sizeDelta = new Vector2((float)tile._loot._ammo/(float)tile._loot._maxAmmo * 70, 6);
+				topMidBar.sizeDelta = new Vector2((float)tile._loot._ammo/tile._loot._maxAmmo * 70, 6);
 				string s = "" + tile._loot._ammo;
 				s = s.Replace("0", "o");
 				topMidBarNum.text = s;
@@ -635,7 +635,7 @@ public class HUD : MonoBehaviour
 			topMidBar.GetComponent<Image>().sprite = hpbar_enemy;
 		}
 
-		topMidBar.sizeDelta = new Vector2((float)enemy._hp/(float)enemy._maxHp * 70, 6);
+		topMidBar.sizeDelta = new Vector2((float)enemy._hp/enemy._maxHp * 70, 6);
 		string s = "" + enemy._hp;
 		s = s.Replace("0", "o");
 		topMidBarNum.text = s;

@@ -19,11 +19,11 @@ public class HandCamera : MonoBehaviour
 		_cameraHeight = 5 * 12;
 		if(_hand.hand == Hand.Type.Left)
 		{
-			_camera.rect = new Rect(0, 0, _cameraWidth/ (float)_hand.hud._windowWidth, _cameraHeight/(float)_hand.hud._windowHeight);
+			_camera.rect = new Rect(0, 0, _cameraWidth/_hand.hud._windowWidth, _cameraHeight/_hand.hud._windowHeight);
 		}
 		else if(_hand.hand == Hand.Type.Right)
 		{
-			_camera.rect = new Rect((Screen.width - _cameraWidth)/(float)Screen.width, 0, _cameraWidth/(float)_hand.hud._windowWidth, _cameraHeight/(float)_hand.hud._windowHeight);
+			_camera.rect = new Rect((Screen.width - _cameraWidth)/Screen.width, 0, _cameraWidth/_hand.hud._windowWidth, _cameraHeight/_hand.hud._windowHeight);
 		}
 		_camera.fieldOfView = 28;
 		_camera.depth = 1;

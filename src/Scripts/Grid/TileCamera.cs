@@ -17,7 +17,7 @@ public class TileCamera : MonoBehaviour
 		_tile._camera.transform.position = new Vector3(_tile._x, 2f, _tile._y * -1);
 		_tile._camera.depth = 1;
 		_tile._camera.clearFlags = CameraClearFlags.SolidColor;
-		_tile._camera.backgroundColor = new Color32 ((byte)255, (byte)0, (byte)255, (byte)255);
+		_tile._camera.backgroundColor = new Color32 (255, 0, 255, 255);
 
 		_tile._camera.transform.rotation = Quaternion.Euler(new Vector3(90, 0, 0));
 		_tile._camera.transform.position = new Vector3(_tile._x, 2f, _tile._y * -1);
