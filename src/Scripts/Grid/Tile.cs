@@ -408,24 +408,24 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 
 	public bool CanBeOpenedAround()
 	{
-		int x = 0;	// number of tiles still covered around the player
-		int y = 0;	// number of enemies
-		int z = 0;	// number of flags
+		int coveredTiles = 0;	// number of tiles still covered around the player
+		int enemies = 0;	// number of enemies
+		int flags = 0;	// number of flags
 		//left
 		if (_x-1 >= 0 && _y >= 0 && _x-1 < _grid._width && _y < _grid._height)
 		{
 			if (_grid._tiles[_x-1,_y]._entity != null && _grid._tiles[_x-1,_y]._isUncovered)
 			{
-				y++; //number of enemies
+				enemies++;
 			}
 			else if (_grid._tiles[_x-1,_y]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x-1,_y]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -434,16 +434,16 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x+1,_y]._entity != null && _grid._tiles[_x+1,_y]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x+1,_y]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x+1,_y]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -452,16 +452,16 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x,_y-1]._entity != null && _grid._tiles[_x,_y-1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x,_y-1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x,_y-1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -470,16 +470,16 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x,_y+1]._entity != null && _grid._tiles[_x,_y+1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x,_y+1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 			
 			if (!_grid._tiles[_x,_y+1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -488,15 +488,15 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x+1,_y+1]._entity != null && _grid._tiles[_x+1,_y+1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x+1,_y+1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 			if (!_grid._tiles[_x+1,_y+1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -505,16 +505,16 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x-1,_y+1]._entity != null && _grid._tiles[_x-1,_y+1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x-1,_y+1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x-1,_y+1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -523,16 +523,16 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x+1,_y-1]._entity != null && _grid._tiles[_x+1,_y-1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x+1,_y-1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x+1,_y-1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 
@@ -541,20 +541,20 @@ public class Tile : MonoBehaviour,IPointerDownHandler,IPointerUpHandler,IPointer
 		{
 			if (_grid._tiles[_x-1,_y-1]._entity != null && _grid._tiles[_x-1,_y-1]._isUncovered)
 			{
-				y++;
+				enemies++;
 			}
 			else if (_grid._tiles[_x-1,_y-1]._isMarked)
 			{
-				z++;
+				flags++;
 			}
 
 			if (!_grid._tiles[_x-1,_y-1]._isUncovered)
 			{
-				x++;
+				coveredTiles++;
 			}
 		}
 		
-		if (x > 0 && _adjacentMines == z+y)
+		if (coveredTiles > 0 && _adjacentMines == flags+enemies)
 		{
 			return true;
 		}
